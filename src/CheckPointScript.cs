@@ -1,6 +1,5 @@
 using EVP;
 using UnityEngine;
-using UnityEngine.PostProcessing;
 using UnityEngine.UI;
 
 public class CheckPointScript : MonoBehaviour
