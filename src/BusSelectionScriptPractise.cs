@@ -226,9 +226,8 @@ public class BusSelectionScriptPractise : MonoBehaviour {
 		if (temp == 1 || currentBus==1) {
 			PlayerPrefs.SetInt("SelectedBus",currentBus);
 			int mode=PlayerPrefs.GetInt("SelectedMode");
-			// The level is stored per mode, so mode 2 reads "CurrentLevel2". The level loads at
-			// once, with no ad delay.
-			int level=PlayerPrefs.GetInt("CurrentLevel"+mode);
+			// The level loads at once, with no ad delay.
+			int level=PlayerPrefs.GetInt("CurrentLevel");
 			Application.LoadLevel("Level"+level);
 			GameObject.Find("Loading").GetComponent<Image> ().enabled = true;
 		}

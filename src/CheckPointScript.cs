@@ -70,6 +70,7 @@ public class CheckPointScript : MonoBehaviour
         if (other.gameObject.tag.Equals("checkpoint"))
         {
 
+            checkpointParent = other.transform.parent.parent.gameObject;
             other.transform.parent.gameObject.SetActive(false);
             // Detaching removes this checkpoint from its parent's children, so the following one
             // moves down into the freed index.

@@ -19,7 +19,7 @@ public class GameplayScript : MonoBehaviour
     public Text RewardText;
     public GameObject Complete;
     public GameObject pleaseWaitimg;
-    bool isAirRight = false, isAirLeft = false;
+    public bool isAirRight = false, isAirLeft = false;
     public GameObject pausedialouge;
     public AudioSource nitrobuttonsound;
     public Text objectivetext;
@@ -119,6 +119,7 @@ public class GameplayScript : MonoBehaviour
         if (isGameStarted && currentTime > 0 && !PauseMenuScript.isGamePaused)
         {
             currentTime -= Time.deltaTime;
+            TimeText.text = ToMinuteSeconds(currentTime);
         }
         else if (isGameStarted && !isGameComplete && currentTime <= 0 && !PauseMenuScript.isGamePaused)
         {

@@ -49,19 +49,19 @@ public class VehicleNitro : MonoBehaviour
     }
     public void AirRiightButtonDown()
     {
-        isAirRight = true;
+        FindObjectOfType<GameplayScript>().isAirRight = true;
     }
     public void AirRiightButtonUp()
     {
-        isAirRight = false;
+        FindObjectOfType<GameplayScript>().isAirRight = false;
     }
     public void AirLeftButtonDown()
     {
-        isAirLeft = true;
+        FindObjectOfType<GameplayScript>().isAirLeft = true;
     }
     public void AirLeftButtonUp()
     {
-        isAirLeft = false;
+        FindObjectOfType<GameplayScript>().isAirLeft = false;
     }
     void OnEnable()
     {
@@ -70,6 +70,7 @@ public class VehicleNitro : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        PlayerPrefs.SetFloat("BusSpeed", m_rigidbody.velocity.magnitude);
         if (Input.GetKeyDown(KeyCode.P))
         {
             print("In P");

@@ -3,8 +3,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Empties the engine stand-in and the game's statics before each test, and builds
-/// the objects the scripts look up.</summary>
+/// <summary>Empties the engine stand-in and the game's statics before each test, and adds the
+/// example's scenes in their build order.</summary>
 public abstract class GameTest
 {
     protected GameTest()
@@ -16,19 +16,31 @@ public abstract class GameTest
         GroundChecker.isGrounded = true;
         PauseMenuScript.isGamePaused = false;
         FinalPositionScript.PassengerCount = 0;
-        Obj("buttonclick").AddComponent<AudioSource>();
+        Scenes.AddAll();
     }
 
-    /// <summary>Registers empty scenes in build order; the test's own objects stand in scene 0.</summary>
-    protected static void Scenes(params string[] names)
+    protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+
+    /// <summary>Builds the scene at the end of one frame; the next frame wakes and starts it.</summary>
+    protected static void Open(string scene)
     {
-        foreach (string name in names) Host.AddScene(name, () => { });
+        Application.LoadLevel(scene);
+        Host.Frame();
+        Host.Frame();
     }
 
-    protected static GameObject Obj(string name, GameObject parent = null, string tag = "Untagged")
+    /// <summary>Level 1 with bus 1, the objective confirmed once the player is found; returns the bus.</summary>
+    protected static GameObject Play(float leveltime = 120)
     {
-        var go = new GameObject(name) { tag = tag };
-        if (parent != null) go.transform.parent = parent.transform;
-        return go;
+        if (PlayerPrefs.GetInt("SelectedBus") == 0) PlayerPrefs.SetInt("SelectedBus", 1);
+        Application.LoadLevel("Level1");
+        Host.Frame();
+        Find<TimeTrialScript>().leveltime = leveltime;
+        Host.Run(0.2f);
+        Find<ObjectiveDialogScript>().OkButtonClicked();
+        return GameObject.FindWithTag("Player");
     }
+
+    protected static void Touch(GameObject target, string message, GameObject other) =>
+        target.SendMessage(message, other.GetComponent<Collider>());
 }

@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Scenes;
+
+public class PractiseBusSelectionTests : GameTest
+{
+    BusSelectionScriptPractise Practise()
+    {
+        Add<Image>("Loading").enabled = false;
+        var selection = Add<BusSelectionScriptPractise>("PractiseSelection");
+        selection.cashText = Add<Text>("Cash");
+        selection.MyCamera = Add<Camera>("Camera");
+        selection.BuyButton = Hidden("Buy");
+        selection.Locked = Hidden("locked");
+        selection.busPrices = new[] { 1000, 2000, 3000 };
+        selection.BusPriceText = Add<Text>("BusPrice");
+        selection.BuyDialog = Hidden("BuyDialog");
+        selection.NotEnoughCashDialog = Hidden("NotEnoughCashDialog");
+        selection.leftButton = Obj("Left");
+        selection.rightButton = Obj("Right");
+        selection.AllBuses = new[] { Obj("Bus0"), Obj("Bus1"), Obj("Bus2"), Obj("Bus3"), Obj("Bus4") };
+        selection.Bus5 = Obj("BusModel1");
+        selection.Bus6 = Obj("BusModel2");
+        selection.Bus7 = Obj("BusModel3");
+        selection.Bus8 = Obj("BusModel4");
+        selection.busInfo5 = Obj("BusInfo1");
+        selection.busInfo6 = Obj("BusInfo2");
+        selection.busInfo7 = Obj("BusInfo3");
+        selection.busInfo8 = Obj("BusInfo4");
+        Host.Frame();
+        return selection;
+    }
+
+    [Fact]
+    public void SelectingAnOwnedBusLoadsTheCurrentLevel()
+    {
+        Add<AudioSource>("buttonclick");
+        Host.AddScene("Level3", () => { });
+        PlayerPrefs.SetInt("CurrentLevel", 3);
+        var selection = Practise();
+        selection.RightButtonClicked();
+        selection.SelectButtonClicked();
+        Assert.Equal(1, PlayerPrefs.GetInt("SelectedBus"));
+        Host.Frame();
+        Assert.Equal("Level3", Application.loadedLevelName);
+    }
+}
