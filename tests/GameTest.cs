@@ -20,6 +20,10 @@ public abstract class GameTest
     }
 
     protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+    protected static bool Shown(string name) => GameObject.Find(name);
+    protected static string TextOf(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+    protected static int Pref(string key) => PlayerPrefs.GetInt(key);
+    protected static int Logged(string line) => Host.Log.FindAll(l => l == line).Count;
 
     /// <summary>Builds the scene at the end of one frame; the next frame wakes and starts it.</summary>
     protected static void Open(string scene)

@@ -7,6 +7,7 @@ public class PractiseBusSelectionTests : GameTest
 {
     BusSelectionScriptPractise Practise()
     {
+        Add<AudioSource>("buttonclick");
         Add<Image>("Loading").enabled = false;
         var selection = Add<BusSelectionScriptPractise>("PractiseSelection");
         selection.cashText = Add<Text>("Cash");
@@ -33,9 +34,26 @@ public class PractiseBusSelectionTests : GameTest
     }
 
     [Fact]
+    public void RightMovesToTheNextBusAndTheCameraEasesTowardItWhileLeftShowsTheModel()
+    {
+        var selection = Practise();
+        selection.MyCamera.transform.localPosition = new Vector3(446.31f, 2, 3);
+        selection.RightButtonClicked();
+        Assert.Equal(5, selection.AllBuses[1].transform.localPosition.z);
+        Assert.Equal(-5, selection.AllBuses[0].transform.localPosition.z);
+        Host.Frame(0.02f);
+        Assert.Equal(446.31f - 2.31f * 0.104f, selection.MyCamera.transform.localPosition.x, 3);
+        Host.Run(2);
+        Assert.Equal(444, selection.MyCamera.transform.localPosition.x, 2);
+        Assert.Equal(3, selection.MyCamera.transform.localPosition.z);
+        selection.RightButtonClicked();
+        selection.LeftButtonClicked();
+        Assert.True(Shown("BusModel1") && Shown("BusInfo1") && !Shown("BusModel2") && !Shown("BusInfo2"));
+    }
+
+    [Fact]
     public void SelectingAnOwnedBusLoadsTheCurrentLevel()
     {
-        Add<AudioSource>("buttonclick");
         Host.AddScene("Level3", () => { });
         PlayerPrefs.SetInt("CurrentLevel", 3);
         var selection = Practise();
