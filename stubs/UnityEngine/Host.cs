@@ -2,7 +2,6 @@
 // PlayerPrefs, Debug), plus the host's hooks the example and the tests use to play the engine's
 // part: Host.AddScene, Host.Frame, Host.Run, Host.Press, Host.Reset. Not Unity's code.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's object model (Object, GameObject, Component, Behaviour, MonoBehaviour,
 // Transform): only what the game's scripts, the example and the tests call. Not Unity's code.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -91,7 +90,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
         public T GetComponentInParent<T>() where T : Component => gameObject.GetComponentInParent<T>();
