@@ -32,8 +32,9 @@ public class AddExplosionScript : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "mycar")
+        if (other.gameObject.tag == "mycar" && !isexplosion)
         {
+            isexplosion = true;
             print("hit");
             ExplosionSound.Play();
             Invoke("freezepos", 0.4f);

@@ -34,6 +34,12 @@ public class BusSelectionScriptNew : MonoBehaviour {
 		cashText.text=" " + PlayerPrefs.GetInt("UserCash");
 
 	}
+
+	void OnDestroy()
+	{
+		StoreEvents.OnSoomlaStoreInitialized-= onSoomlaStoreInitialized;
+		StoreEvents.OnItemPurchased -= onItemPurchased;
+	}
 	
 	void Start()
 	{

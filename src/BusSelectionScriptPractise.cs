@@ -3,7 +3,8 @@ using UnityEngine.UI;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Practice variant. currentBus starts at 0 and indexes CameraVal and AllBuses directly.
+/// Practice variant. currentBus runs over buses 1..4, as in BusSelectionScriptNew, and indexes
+/// CameraVal and AllBuses directly.
 /// </summary>
 public class BusSelectionScriptPractise : MonoBehaviour {
 	public Text cashText;
@@ -33,7 +34,7 @@ public class BusSelectionScriptPractise : MonoBehaviour {
 	
 	void Start()
 	{
-		currentBus = 0;
+		currentBus = 1;
 		
 		Time.timeScale = 1;
 	}
@@ -86,6 +87,7 @@ public class BusSelectionScriptPractise : MonoBehaviour {
 	{
 		GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
 		if (currentBus == 1) {
+			return;
 		} else if (currentBus == 2) {
 			HideAllBuses ();
 			Bus5.SetActive (true);
@@ -102,6 +104,12 @@ public class BusSelectionScriptPractise : MonoBehaviour {
 			HideAllInfo ();
 			busInfo7.SetActive (true);
 		}
+
+		// The step back mirrors RightButtonClicked: the newly selected bus moves 5 forward in z and
+		// the previous one 5 back.
+		currentBus--;
+		AllBuses [currentBus].transform.localPosition=new Vector3(AllBuses[currentBus].transform.localPosition.x,AllBuses[currentBus].transform.localPosition.y,AllBuses[currentBus].transform.localPosition.z+5);
+		AllBuses [currentBus + 1].transform.localPosition=new Vector3(AllBuses[currentBus + 1].transform.localPosition.x,AllBuses[currentBus + 1].transform.localPosition.y,AllBuses[currentBus + 1].transform.localPosition.z-5);
 	}
 
 	void HideAllBuses()
@@ -118,6 +126,8 @@ public class BusSelectionScriptPractise : MonoBehaviour {
 		GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
 
 		// currentBus after this increment must still index both AllBuses and CameraVal.
+		if (currentBus == CameraVal.Length - 1)
+			return;
 		currentBus++;
 
 		// The newly selected bus moves 5 units forward in z and the previous one moves 5 back, so

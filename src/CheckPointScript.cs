@@ -42,7 +42,7 @@ public class CheckPointScript : MonoBehaviour
     }
     void checkStatusOfFillbar()
     {
-        if (healthBar.fillAmount == 0)
+        if (healthBar.fillAmount == 0 && !GameplayScript.isGameComplete)
         {
             FindObjectOfType<GameplayScript>().ShowGameOver();
         }

@@ -177,7 +177,7 @@ public class GameplayScript : MonoBehaviour
         int SelectedMode = PlayerPrefs.GetInt("SelectedMode");
         int totalLevels = PlayerPrefs.GetInt("totalLevels", 1);
         int currentLevel = PlayerPrefs.GetInt("CurrentLevel", 1); ;
-        if (currentLevel == 4 && GameConstants.enviormentNo < 1)
+        if (currentLevel == 4 && GameConstants.environmentUnlocked < 1)
         {
             GameConstants.environmentUnlocked += 1;
         }

@@ -34,30 +34,40 @@ public class PractiseBusSelectionTests : GameTest
     }
 
     [Fact]
-    public void RightMovesToTheNextBusAndTheCameraEasesTowardItWhileLeftShowsTheModel()
+    public void RightMovesToTheNextBusAndTheCameraEasesTowardItWhileLeftMovesBack()
     {
         var selection = Practise();
         selection.MyCamera.transform.localPosition = new Vector3(446.31f, 2, 3);
         selection.RightButtonClicked();
-        Assert.Equal(5, selection.AllBuses[1].transform.localPosition.z);
-        Assert.Equal(-5, selection.AllBuses[0].transform.localPosition.z);
+        Assert.Equal(5, selection.AllBuses[2].transform.localPosition.z);
+        Assert.Equal(-5, selection.AllBuses[1].transform.localPosition.z);
         Host.Frame(0.02f);
-        Assert.Equal(446.31f - 2.31f * 0.104f, selection.MyCamera.transform.localPosition.x, 3);
+        Assert.Equal(446.31f - 4.31f * 0.104f, selection.MyCamera.transform.localPosition.x, 3);
         Host.Run(2);
-        Assert.Equal(444, selection.MyCamera.transform.localPosition.x, 2);
+        Assert.Equal(442, selection.MyCamera.transform.localPosition.x, 2);
         Assert.Equal(3, selection.MyCamera.transform.localPosition.z);
-        selection.RightButtonClicked();
         selection.LeftButtonClicked();
         Assert.True(Shown("BusModel1") && Shown("BusInfo1") && !Shown("BusModel2") && !Shown("BusInfo2"));
+        Assert.Equal(0, selection.AllBuses[2].transform.localPosition.z);
+        Assert.Equal(0, selection.AllBuses[1].transform.localPosition.z);
+        Host.Run(2);
+        Assert.Equal(444, selection.MyCamera.transform.localPosition.x, 2);
+        for (int i = 0; i < 4; i++) selection.RightButtonClicked();
+        Host.Run(2);
+        Assert.Equal(438, selection.MyCamera.transform.localPosition.x, 2);
     }
 
     [Fact]
-    public void SelectingAnOwnedBusLoadsTheCurrentLevel()
+    public void SelectingTheFirstBusLoadsTheCurrentLevelWhileALockedOneAsksToBeBought()
     {
         Host.AddScene("Level3", () => { });
         PlayerPrefs.SetInt("CurrentLevel", 3);
         var selection = Practise();
         selection.RightButtonClicked();
+        selection.SelectButtonClicked();
+        Assert.True(Shown("NotEnoughCashDialog"));
+        selection.OkButtonNotEnoughCash();
+        selection.LeftButtonClicked();
         selection.SelectButtonClicked();
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedBus"));
         Host.Frame();
