@@ -31,7 +31,7 @@ public static class Scenes
 
     public static T Add<T>(string name, GameObject parent = null) where T : Component, new() => Obj(name, parent).AddComponent<T>();
 
-    static Image HiddenImage(string name, GameObject parent = null)
+    public static Image HiddenImage(string name, GameObject parent = null)
     {
         var image = Add<Image>(name, parent);
         image.enabled = false;

@@ -53,7 +53,7 @@ public class LevelSelectionTests : GameTest
     {
         Host.AddScene("Environment Selection", () => { });
         Add<AudioSource>("buttonclick");
-        Add<Image>("Loading").enabled = false;
+        HiddenImage("Loading");
         var selection = Add<LevelSelectionScriptScroll>("LevelSelection");
         Host.Frame();
         selection.LevelButtonClicked(1);

@@ -8,7 +8,7 @@ public class PractiseBusSelectionTests : GameTest
     BusSelectionScriptPractise Practise()
     {
         Add<AudioSource>("buttonclick");
-        Add<Image>("Loading").enabled = false;
+        HiddenImage("Loading");
         var selection = Add<BusSelectionScriptPractise>("PractiseSelection");
         selection.cashText = Add<Text>("Cash");
         selection.MyCamera = Add<Camera>("Camera");
