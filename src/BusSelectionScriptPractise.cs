@@ -235,7 +235,6 @@ public class BusSelectionScriptPractise : MonoBehaviour {
 		int temp=PlayerPrefs.GetInt("Bus"+currentBus+"Status");
 		if (temp == 1 || currentBus==1) {
 			PlayerPrefs.SetInt("SelectedBus",currentBus);
-			int mode=PlayerPrefs.GetInt("SelectedMode");
 			// The level loads at once, with no ad delay.
 			int level=PlayerPrefs.GetInt("CurrentLevel");
 			Application.LoadLevel("Level"+level);

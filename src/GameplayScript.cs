@@ -36,7 +36,7 @@ public class GameplayScript : MonoBehaviour
         selectedbus(selectedBus);
         Debug.Log(PlayerPrefs.GetInt("CurrentLevel", 1));
 
-        GameObject env = (GameObject)Instantiate(Resources.Load("Off Road Ultr4 ENV")) as GameObject;
+        Instantiate(Resources.Load("Off Road Ultr4 ENV"));
         activecoin = 0;
 
 
@@ -174,9 +174,8 @@ public class GameplayScript : MonoBehaviour
     {
 
         GameObject.Find("completeimg").GetComponent<Image>().enabled = true;
-        int SelectedMode = PlayerPrefs.GetInt("SelectedMode");
         int totalLevels = PlayerPrefs.GetInt("totalLevels", 1);
-        int currentLevel = PlayerPrefs.GetInt("CurrentLevel", 1); ;
+        int currentLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
         if (currentLevel == 4 && GameConstants.environmentUnlocked < 1)
         {
             GameConstants.environmentUnlocked += 1;
@@ -205,7 +204,6 @@ public class GameplayScript : MonoBehaviour
         isGameComplete = true;
         HideGameButtons();
         GameObject.Find("LevelCompleteSound").GetComponent<AudioSource>().Play();
-        float OverallTimeTakenByUser = PlayerPrefs.GetFloat("Time");
         GameObject.Find("LevelCompleteSound").GetComponent<AudioSource>().Play();
         Invoke("pleasewait", 2);
     }

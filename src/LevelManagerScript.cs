@@ -8,7 +8,6 @@ public class LevelManagerScript : MonoBehaviour {
     void Start()
     {
         LevelParent = GameObject.Find("Levels");
-        int LevelNo=PlayerPrefs.GetInt("CurrentLevel",1);
 
     }
 

@@ -20,7 +20,6 @@ public class LevelSelectionScript : MonoBehaviour
         int totalLevels = PlayerPrefs.GetInt("totalLevels", 1);
         selectedLevel = totalLevels - 1;
         PlayerPrefs.SetInt("CurrentLevel", (selectedLevel + 1));
-        int currentLevel = PlayerPrefs.GetInt("CurrentLevel");
         GameObject LevelsparentFree = GameObject.Find("Locks");
 
         for (int i = 0; i < 10; i++)

@@ -8,8 +8,6 @@ public class LevelSelectionScriptScroll : MonoBehaviour
     {
         Time.timeScale = 1;
 
-        int totalLevels = PlayerPrefs.GetInt("totalLevels", 1);
-
     }
 
     public void LevelButtonClicked(int level)
