@@ -8,10 +8,10 @@ public class AddExplosionScript : MonoBehaviour
     private bool isexplosion;
     void Awake()
     {
-        int cars = PlayerPrefs.GetInt("SelectedBus");
+        int selectedBus = PlayerPrefs.GetInt("SelectedBus");
         // SelectedBus is 1-based, so car N sits at cars[N - 1]. A missing key reads as 0, which
         // gives index -1 and throws.
-        mycar = FindObjectOfType<GameplayScript>().cars[cars - 1].gameObject;
+        mycar = FindObjectOfType<GameplayScript>().cars[selectedBus - 1];
     }
 
     // Start is called before the first frame update
@@ -39,16 +39,16 @@ public class AddExplosionScript : MonoBehaviour
             ExplosionSound.Play();
             Invoke("freezepos", 0.4f);
             // This removes every Suspension in the scene, not only the ones on mycar.
-            Suspension[] ob = FindObjectsOfType<Suspension>();
+            Suspension[] suspensions = FindObjectsOfType<Suspension>();
 
-            foreach (Suspension myscript in ob)
+            foreach (Suspension suspension in suspensions)
             {
-                Destroy(myscript.gameObject.GetComponent<Suspension>());
+                Destroy(suspension.gameObject.GetComponent<Suspension>());
             }
-            Wheel[] ob1 = FindObjectsOfType<Wheel>();
-            foreach (Wheel myscript in ob1)
+            Wheel[] wheels = FindObjectsOfType<Wheel>();
+            foreach (Wheel wheel in wheels)
             {
-                myscript.enabled = false;
+                wheel.enabled = false;
             }
 
             // Child 0 of each suspension object is taken as the wheel. Its own child 0 gets the
