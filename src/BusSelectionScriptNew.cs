@@ -199,15 +199,15 @@ public class BusSelectionScriptNew : MonoBehaviour {
 		// Bus 1 never reads prefs. A status other than 0 or 1 leaves the display as it was.
 		if (busNumber != 1) 
 		{
-			int temp=PlayerPrefs.GetInt("Bus"+busNumber+"Status");
-			if(temp==0)
+			int busStatus=PlayerPrefs.GetInt("Bus"+busNumber+"Status");
+			if(busStatus==0)
 			{
 				Locked.SetActive(true);
 				BuyButton.SetActive(true);
 				// Bus 3 shows busPrices[1], for example.
 				BusPriceText.text = busPrices[busNumber-2]+"XP";
 			}
-			else if(temp==1)
+			else if(busStatus==1)
 			{
 				HideLockAndResetPriceAfterInApp();
 			}
@@ -310,8 +310,8 @@ public class BusSelectionScriptNew : MonoBehaviour {
 	public void SelectButtonClicked()
 	{
 		GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
-		int temp=PlayerPrefs.GetInt("Bus"+currentBus+"Status");
-		if (temp == 1 || currentBus==1) {
+		int busStatus=PlayerPrefs.GetInt("Bus"+currentBus+"Status");
+		if (busStatus == 1 || currentBus==1) {
 			PlayerPrefs.SetInt("SelectedBus",currentBus);
 			currentlevel=PlayerPrefs.GetInt("CurrentLevel");
 

@@ -141,15 +141,15 @@ public class BusSelectionScriptPractise : MonoBehaviour {
 	{
 		if (busNumber != 1) 
 		{
-			int temp=PlayerPrefs.GetInt("Bus"+busNumber+"Status");
-			if(temp==0)
+			int busStatus=PlayerPrefs.GetInt("Bus"+busNumber+"Status");
+			if(busStatus==0)
 			{
 				Locked.SetActive(true);
 				BuyButton.SetActive(true);
 				// For a locked bus n, the price shown is busPrices[n-2].
 				BusPriceText.text = busPrices[busNumber-2]+"XP";
 			}
-			else if(temp==1)
+			else if(busStatus==1)
 			{
 				Locked.SetActive(false);
 				BuyButton.SetActive(false);
@@ -232,8 +232,8 @@ public class BusSelectionScriptPractise : MonoBehaviour {
 	public void SelectButtonClicked()
 	{
 		GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
-		int temp=PlayerPrefs.GetInt("Bus"+currentBus+"Status");
-		if (temp == 1 || currentBus==1) {
+		int busStatus=PlayerPrefs.GetInt("Bus"+currentBus+"Status");
+		if (busStatus == 1 || currentBus==1) {
 			PlayerPrefs.SetInt("SelectedBus",currentBus);
 			// The level loads at once, with no ad delay.
 			int level=PlayerPrefs.GetInt("CurrentLevel");

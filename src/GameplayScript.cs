@@ -91,21 +91,21 @@ public class GameplayScript : MonoBehaviour
             button.SetActive(true);
         }
         player.GetComponent<Rigidbody>().isKinematic = false;
-        int x = PlayerPrefs.GetInt("Controls", 2);
-        if (x == 2)
+        int controls = PlayerPrefs.GetInt("Controls", 2);
+        if (controls == 2)
         {
             GameButtons[0].SetActive(true);
             GameButtons[1].SetActive(true);
             GameButtons[2].SetActive(false);
         }
-        if (x == 1)
+        if (controls == 1)
         {
             GameButtons[2].SetActive(true);
             GameButtons[0].SetActive(false);
             GameButtons[1].SetActive(false);
 
         }
-        if (x == 3)
+        if (controls == 3)
         {
             GameButtons[0].SetActive(false);
             GameButtons[1].SetActive(false);

@@ -20,11 +20,11 @@ public class LevelSelectionScript : MonoBehaviour
         int totalLevels = PlayerPrefs.GetInt("totalLevels", 1);
         selectedLevel = totalLevels - 1;
         PlayerPrefs.SetInt("CurrentLevel", (selectedLevel + 1));
-        GameObject LevelsparentFree = GameObject.Find("Locks");
+        GameObject locksParent = GameObject.Find("Locks");
 
         for (int i = 0; i < 10; i++)
         {
-            locks[i] = LevelsparentFree.transform.GetChild(i).gameObject;
+            locks[i] = locksParent.transform.GetChild(i).gameObject;
         }
 
         for (int i = 0; i < 10; i++)
