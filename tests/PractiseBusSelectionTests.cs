@@ -69,7 +69,7 @@ public class PractiseBusSelectionTests : GameTest
         selection.OkButtonNotEnoughCash();
         selection.LeftButtonClicked();
         selection.SelectButtonClicked();
-        Assert.Equal(1, PlayerPrefs.GetInt("SelectedBus"));
+        Assert.Equal(1, Pref("SelectedBus"));
         Host.Frame();
         Assert.Equal("Level3", Application.loadedLevelName);
     }

@@ -126,10 +126,10 @@ public class TrackTests : GameTest
         Host.Run(1.5f);
         var passenger = GameObject.Find("Passenger");
         Assert.True(passenger.GetComponent<Animator>().GetBool("walk"));
-        Assert.Equal(0, PlayerPrefs.GetInt("UserCash"));
+        Assert.Equal(0, Pref("UserCash"));
         Touch(passenger, "OnTriggerEnter", bus);
         Host.Frame();
-        Assert.Equal(500, PlayerPrefs.GetInt("UserCash"));
+        Assert.Equal(500, Pref("UserCash"));
         Host.Run(4.5f);
         Assert.True(GameObject.Find("GameCompleteDialog"));
     }
